@@ -1,7 +1,6 @@
 using System.Web.UI;
 using System.Web.UI.Design;
 using System.Drawing.Design;
-using BaseControls;
 
 namespace UIControl
 {

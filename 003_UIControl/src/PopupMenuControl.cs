@@ -7,10 +7,6 @@ using System.Web.UI.Design;
 using System.Web.UI.WebControls;
 
 namespace UIControl {
-	// Define the delegates
-	public delegate void MenuCreate(ControlCollection ParentCollection);
-	public delegate void MenuClicked(ControlCollection ParentCollection, PopupMenuItemDetails MenuClicked);
-
 	/// <summary>
 	/// ParseChildren with "PopupMenu" maps the tag's inner markup to the PopupMenu property instead
 	/// of child controls.

@@ -24,7 +24,7 @@ namespace PopupMenuControlSample
 		const string MessageStyle = "Message";
 
 		const string MenuControlID = "PopupMenu";
-		const UIControl.MenuItemDirection MenuDirection = UIControl.MenuItemDirection.Downwards;
+		const UIControl.MenuItemDirection MenuDirection = UIControl.MenuItemDirection.Vertical;
 		/// <summary>
 		/// Names the control the menu attaches to; it matches the PopupMenuOwner label field
 		/// declared below.
@@ -36,7 +36,7 @@ namespace PopupMenuControlSample
 		const string ServicesName = "Services";
 		const string ServicesJavaScript = null;
 		const string ServicesImageUrl = null;
-		const UIControl.MenuItemDirection ServicesDirection = UIControl.MenuItemDirection.Downwards;
+		const UIControl.MenuItemDirection ServicesDirection = UIControl.MenuItemDirection.Vertical;
 		const string ServicesTableID = "Services";
 
 		const string AboutMe = "About me";
@@ -44,7 +44,7 @@ namespace PopupMenuControlSample
 		const string AboutMeName = "AboutMe";
 		const string AboutMeJavaScript = null;
 		const string AboutMeImageUrl = null;
-		const UIControl.MenuItemDirection AboutMeDirection = UIControl.MenuItemDirection.Downwards;
+		const UIControl.MenuItemDirection AboutMeDirection = UIControl.MenuItemDirection.Vertical;
 		const string AboutMeTableID = "AboutMe";
 
 		const string UsefulLinks = "Useful links";
@@ -52,7 +52,7 @@ namespace PopupMenuControlSample
 		const string UsefulLinksName = "UsefulLinks";
 		const string UsefulLinksJavaScript = null;
 		const string UsefulLinksImageUrl = null;
-		const UIControl.MenuItemDirection UsefulLinksDirection = UIControl.MenuItemDirection.Downwards;
+		const UIControl.MenuItemDirection UsefulLinksDirection = UIControl.MenuItemDirection.Vertical;
 		const string UsefulLinksTableID = "UsefulLinks";
 
 		const string Presenter = ".NET Presenter";
@@ -169,35 +169,35 @@ namespace PopupMenuControlSample
 			MyPopupMenu.PopupMenu[0].PopupSubMenus = new UIControl.PopupMenuItemDetailsCollection();
 			// Sub-items appear in the order they are added.
 			MyPopupMenu.PopupMenu[0].PopupSubMenus.Add(
-				new UIControl.PopupMenuItemDetails(Presenter, PresenterAltText, PresenterName, PresenterJavaScript, PresenterImageUrl, null, UIControl.MenuItemDirection.Downwards, PresenterTableID, false));
+				new UIControl.PopupMenuItemDetails(Presenter, PresenterAltText, PresenterName, PresenterJavaScript, PresenterImageUrl, null, UIControl.MenuItemDirection.Vertical, PresenterTableID, false));
 			MyPopupMenu.PopupMenu[0].PopupSubMenus.Add(
-				new UIControl.PopupMenuItemDetails(Author, AuthorAltText, AuthorName, AuthorJavaScript, AuthorImageUrl, null, UIControl.MenuItemDirection.Downwards, AuthorTableID, false));
+				new UIControl.PopupMenuItemDetails(Author, AuthorAltText, AuthorName, AuthorJavaScript, AuthorImageUrl, null, UIControl.MenuItemDirection.Vertical, AuthorTableID, false));
 			MyPopupMenu.PopupMenu[0].PopupSubMenus.Add(
-				new UIControl.PopupMenuItemDetails(Architect, ArchitectAltText, ArchitectName, ArchitectJavaScript, ArchitectImageUrl, null, UIControl.MenuItemDirection.Downwards, ArchitectTableID, false));
+				new UIControl.PopupMenuItemDetails(Architect, ArchitectAltText, ArchitectName, ArchitectJavaScript, ArchitectImageUrl, null, UIControl.MenuItemDirection.Vertical, ArchitectTableID, false));
 
 			// AboutMe popup submenu
 			//-----------------------------
 			MyPopupMenu.PopupMenu[1].PopupSubMenus = new UIControl.PopupMenuItemDetailsCollection();
 			MyPopupMenu.PopupMenu[1].PopupSubMenus.Add(
-				new UIControl.PopupMenuItemDetails(Resume, ResumeAltText, ResumeName, ResumeJavaScript, ResumeImageUrl, null, UIControl.MenuItemDirection.Downwards, ResumeTableID, false));
+				new UIControl.PopupMenuItemDetails(Resume, ResumeAltText, ResumeName, ResumeJavaScript, ResumeImageUrl, null, UIControl.MenuItemDirection.Vertical, ResumeTableID, false));
 			MyPopupMenu.PopupMenu[1].PopupSubMenus.Add(
-				new UIControl.PopupMenuItemDetails(ContactMe, ContactMeAltText, ContactMeName, ContactMeJavaScript, ContactMeImageUrl, null, UIControl.MenuItemDirection.Downwards, ContactMeTableID, false));
+				new UIControl.PopupMenuItemDetails(ContactMe, ContactMeAltText, ContactMeName, ContactMeJavaScript, ContactMeImageUrl, null, UIControl.MenuItemDirection.Vertical, ContactMeTableID, false));
 
 			// UsefulLinks popup submenu
 			//-----------------------------
 			MyPopupMenu.PopupMenu[2].PopupSubMenus = new UIControl.PopupMenuItemDetailsCollection();
 			MyPopupMenu.PopupMenu[2].PopupSubMenus.Add(
-				new UIControl.PopupMenuItemDetails(DeveloperLand, DeveloperLandAltText, DeveloperLandName, DeveloperLandJavaScript, DeveloperLandImageUrl, null, UIControl.MenuItemDirection.Downwards, DeveloperLandTableID, false));
+				new UIControl.PopupMenuItemDetails(DeveloperLand, DeveloperLandAltText, DeveloperLandName, DeveloperLandJavaScript, DeveloperLandImageUrl, null, UIControl.MenuItemDirection.Vertical, DeveloperLandTableID, false));
 			MyPopupMenu.PopupMenu[2].PopupSubMenus.Add(
-				new UIControl.PopupMenuItemDetails(CodeGuru, CodeGuruAltText, CodeGuruName, CodeGuruJavaScript, CodeGuruImageUrl, null, UIControl.MenuItemDirection.Downwards, CodeGuruTableID, false));
+				new UIControl.PopupMenuItemDetails(CodeGuru, CodeGuruAltText, CodeGuruName, CodeGuruJavaScript, CodeGuruImageUrl, null, UIControl.MenuItemDirection.Vertical, CodeGuruTableID, false));
 			MyPopupMenu.PopupMenu[2].PopupSubMenus.Add(
-				new UIControl.PopupMenuItemDetails(GotDotNet, GotDotNetAltText, GotDotNetName, GotDotNetJavaScript, GotDotNetImageUrl, null, UIControl.MenuItemDirection.Downwards, GotDotNetTableID, false));
+				new UIControl.PopupMenuItemDetails(GotDotNet, GotDotNetAltText, GotDotNetName, GotDotNetJavaScript, GotDotNetImageUrl, null, UIControl.MenuItemDirection.Vertical, GotDotNetTableID, false));
 
 			// The separator sits between Got-Dot-Net and MSDN only because of where it is added.
 			MyPopupMenu.PopupMenu[2].PopupSubMenus.Add(UIControl.PopupMenuItemDetails.PopupMenuItemSeparator()); 
 			
 			MyPopupMenu.PopupMenu[2].PopupSubMenus.Add(
-				new UIControl.PopupMenuItemDetails(Msdn, MsdnAltText, MsdnName, MsdnJavaScript, MsdnImageUrl, null, UIControl.MenuItemDirection.Downwards, MsdnTableID, false));
+				new UIControl.PopupMenuItemDetails(Msdn, MsdnAltText, MsdnName, MsdnJavaScript, MsdnImageUrl, null, UIControl.MenuItemDirection.Vertical, MsdnTableID, false));
 
 			// add the PopupMenu onto the 'MainForm'
 			Control formObj = UIControl.BaseControl.FindControl(this.Controls, ControlContainer);
