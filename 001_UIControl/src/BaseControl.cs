@@ -310,20 +310,24 @@ namespace UIControl
 
 		public static string AddUrlArgument(string Url, string UrlArgumentName, string UrlArgumentValue)
 		{
-			// Sets or replaces one query argument. The argument is only appended when its name
-			// appears nowhere in the Url. Url must not be null. For example, "page.aspx" with a=9
-			// gives "page.aspx?a=9", and "page.aspx?x=1" gives "page.aspx?x=1&a=9".
-			if(Url.IndexOf(UrlArgumentName) == -1)
+			// Sets or replaces one query argument. The argument is found by its name after '?' or
+			// '&' and before '=', and only appended when the Url holds no such argument. Url must
+			// not be null. For example, "page.aspx" with a=9 gives "page.aspx?a=9", and
+			// "page.aspx?x=1" gives "page.aspx?x=1&a=9".
+			int intArgument				=	Url.IndexOf("?" + UrlArgumentName + "=");
+			if(intArgument == -1)
+				intArgument				=	Url.IndexOf("&" + UrlArgumentName + "=");
+			if(intArgument == -1)
 				if(Url.IndexOf("?") != -1)
 					Url				=	Url + "&" + UrlArgumentName + "=" + UrlArgumentValue;
 				else
 					Url				=	Url + "?" + UrlArgumentName + "=" + UrlArgumentValue;
 			else
 			{
-				// The cut falls one character past the first occurrence of the name, which the
-				// code takes to be the '='. For example, "page.aspx?a=1&b=2" with a=9 keeps
-				// "page.aspx?a=", drops "1" up to the next '&', and gives "page.aspx?a=9&b=2".
-				int intCutHere			=	Url.IndexOf(UrlArgumentName) + UrlArgumentName.Length + 1;
+				// The cut falls just past the argument's '='. For example, "page.aspx?a=1&b=2"
+				// with a=9 keeps "page.aspx?a=", drops "1" up to the next '&', and gives
+				// "page.aspx?a=9&b=2".
+				int intCutHere			=	intArgument + UrlArgumentName.Length + 2;
 				string strBegin			=	Url.Substring(0, intCutHere);
 				string strEnd			=	Url.Substring(intCutHere, Url.Length - intCutHere);
 				// When no '&' follows, the old value runs to the end of the Url and is dropped
