@@ -68,9 +68,9 @@ namespace UIControl.Tests
 		public static WebHost Start(string WebRoot, string PageName, string PageMarkup)
 		{
 			string Root	=	Path.Combine(Path.GetTempPath(), "uicontrol-" + Guid.NewGuid().ToString("N"));
-			foreach (string Folder in Directory.GetDirectories(WebRoot, "*", SearchOption.AllDirectories))
+			foreach (string Folder in WebRoot == null ? new string[0] : Directory.GetDirectories(WebRoot, "*", SearchOption.AllDirectories))
 				Directory.CreateDirectory(Folder.Replace(WebRoot, Root));
-			foreach (string File in Directory.GetFiles(WebRoot, "*", SearchOption.AllDirectories))
+			foreach (string File in WebRoot == null ? new string[0] : Directory.GetFiles(WebRoot, "*", SearchOption.AllDirectories))
 				System.IO.File.Copy(File, File.Replace(WebRoot, Root));
 			Directory.CreateDirectory(Path.Combine(Root, "bin"));
 			foreach (string File in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
