@@ -60,18 +60,21 @@ namespace UIControl.Tests
 	}
 
 	/// <summary>
-	/// Mono's ASP.NET runtime in its own application domain, serving a copy of a web root that
-	/// also holds the test assembly in bin/.
+	/// Mono's ASP.NET runtime in its own application domain, serving a copy of a web root (or an
+	/// empty one) with a page written into it and the test assembly in bin/.
 	/// </summary>
 	public class WebHost : MarshalByRefObject
 	{
 		public static WebHost Start(string WebRoot, string PageName, string PageMarkup)
 		{
 			string Root	=	Path.Combine(Path.GetTempPath(), "uicontrol-" + Guid.NewGuid().ToString("N"));
-			foreach (string Folder in WebRoot == null ? new string[0] : Directory.GetDirectories(WebRoot, "*", SearchOption.AllDirectories))
-				Directory.CreateDirectory(Folder.Replace(WebRoot, Root));
-			foreach (string File in WebRoot == null ? new string[0] : Directory.GetFiles(WebRoot, "*", SearchOption.AllDirectories))
-				System.IO.File.Copy(File, File.Replace(WebRoot, Root));
+			if (WebRoot != null)
+			{
+				foreach (string Folder in Directory.GetDirectories(WebRoot, "*", SearchOption.AllDirectories))
+					Directory.CreateDirectory(Folder.Replace(WebRoot, Root));
+				foreach (string File in Directory.GetFiles(WebRoot, "*", SearchOption.AllDirectories))
+					System.IO.File.Copy(File, File.Replace(WebRoot, Root));
+			}
 			Directory.CreateDirectory(Path.Combine(Root, "bin"));
 			foreach (string File in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
 				System.IO.File.Copy(File, Path.Combine(Root, "bin", Path.GetFileName(File)), true);
