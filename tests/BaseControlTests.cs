@@ -85,6 +85,7 @@ namespace UIControl.Tests
 		[InlineData("page.aspx?x=1", "page.aspx?x=1&a=9")]
 		[InlineData("page.aspx?a=1&b=2", "page.aspx?a=9&b=2")]
 		[InlineData("page.aspx?data=1", "page.aspx?data=1&a=9")]
+		[InlineData("page.aspx?ba=1&a=2", "page.aspx?ba=1&a=9")]
 		public void AddUrlArgumentSetsOrReplacesOneQueryArgument(string Url, string Expected)
 		{
 			Assert.Equal(Expected, BaseControl.AddUrlArgument(Url, "a", "9"));
