@@ -9,7 +9,7 @@ namespace UIControl.Tests
 		[Fact]
 		public void GlobalAsaxLoadsTheApplicationClassWhenTheApplicationStarts()
 		{
-			string WebRoot	=	Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../004_PopupMenuControlSample/src"));
+			string WebRoot	=	Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../PopupMenuControlSample"));
 			WebHost Host	=	WebHost.Start(WebRoot, null, null);
 
 			Assert.Contains("No menu item has been clicked yet.", Host.Get("_default.aspx"));
