@@ -316,7 +316,7 @@ namespace UIControl
 		{
 			// Index must lie in 0..Count-1, or the inner list throws ArgumentOutOfRangeException.
 			get { return (MenuItemDetails)InnerList[Index];}
-			set { InnerList[Index] = (MenuItemDetails)value;}
+			set { InnerList[Index] = value;}
 		}
 
 		
@@ -325,7 +325,7 @@ namespace UIControl
 		/// </summary>		
 		public void Add(MenuItemDetails NewMenuItem)
 		{
-			InnerList.Add((MenuItemDetails)NewMenuItem);
+			InnerList.Add(NewMenuItem);
 		}
 		
 		/// <summary>
@@ -333,7 +333,7 @@ namespace UIControl
 		/// </summary>		
 		public void AddAt(int Index, MenuItemDetails NewMenuItem)
 		{
-			InnerList.Insert(Index, (MenuItemDetails)NewMenuItem);
+			InnerList.Insert(Index, NewMenuItem);
 		}
 
 		/// <summary>
@@ -341,7 +341,7 @@ namespace UIControl
 		/// </summary>		
 		public void Insert(int Index, MenuItemDetails NewMenuItem)
 		{
-			InnerList.Insert(Index, (MenuItemDetails) NewMenuItem);
+			InnerList.Insert(Index, NewMenuItem);
 		}
 
 		/// <summary>
