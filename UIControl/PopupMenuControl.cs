@@ -126,7 +126,7 @@ namespace UIControl {
 		public event MenuClicked MenuClicked;
 
 		[
-		DefaultValue("PopupMenuControl.css"),
+		DefaultValue(DefaultStyleSheetFileName),
 		Browsable(true),
 		Category("PopupMenuControl"),
         Description("Name of the style-sheet file which contains all styles.")
@@ -142,7 +142,7 @@ namespace UIControl {
 		Description("Name of the java-script file which contains all client side java scripts."),
 		Category("PopupMenuControl"),
 		Browsable(true),
-		DefaultValue("javascript/PopupMenuControl.js")
+		DefaultValue(DefaultJavaScriptFileName)
 		]
 
 		public String JavaScriptFileName
@@ -152,7 +152,7 @@ namespace UIControl {
 
 
 		[
-		DefaultValue("images/vertical.gif"),
+		DefaultValue(DefaultVerticalSubMenuIndicatorUrl),
 		Category("PopupMenuControl"),
 		Description("Url of the image to indicate that there is a vertical sub-menu."),
 		Browsable(true)
@@ -165,7 +165,7 @@ namespace UIControl {
 
 
 		[
-		DefaultValue("images/horizontal.gif"),
+		DefaultValue(DefaultHorizontalSubMenuIndicatorUrl),
 		Description("Url of the image to indicate that there is a horizontal sub-menu."),
 		Browsable(true),
 		Category("PopupMenuControl")
@@ -181,7 +181,7 @@ namespace UIControl {
 		Category("PopupMenuControl"),
 		Browsable(true),
 		Description("The ID of the menu table."),
-		DefaultValue("PopupMenuTable")
+		DefaultValue(DefaultMenuTableID)
 		]
 
 		public String MenuTableID
@@ -578,7 +578,7 @@ namespace UIControl {
 				_MenuLinkHighlightedStyleSheet,
 				_MenuImageBarStyleSheet,
 				_MenuShowSubMenuIndicator,
-				"display:none",
+				MenuControl.DisplayStyleHideControl,
 				_MenuTableCellPadding,
 				_MenuTableCellSpacing,
 				_MenuTableStyleSheet,
